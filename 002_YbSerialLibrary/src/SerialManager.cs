@@ -62,9 +62,9 @@ namespace YbSerialLibrary
 
             public void onDataReceived(byte[] buffer, int size)
             {
-                // Decodes the whole buffer, not just the first size bytes, so stale bytes past
-                // size become part of the string.
-                string dataReceived = System.Text.Encoding.Default.GetString(buffer);
+                // Decodes only the first size bytes: the read buffer is reused, so bytes past size
+                // are stale.
+                string dataReceived = System.Text.Encoding.Default.GetString(buffer, 0, size);
                 // The first character routes the reply: "0" goes to fingerprint listeners, "1" to
                 // gesture listeners, and anything else is dropped. An empty buffer makes Substring
                 // throw.
