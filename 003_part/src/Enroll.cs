@@ -11,7 +11,7 @@ public class Enroll : MonoBehaviour {
     private YbSerialLibrary.FingeprintManager fp;
 
     void Start () {
-        fp = new YbSerialLibrary.FingeprintManager();
+        fp = FindObjectOfType<YbSerialLibrary.FingeprintManager>();
     }
 
     public void gotShoted () {

@@ -7,11 +7,11 @@ public class Identify : MonoBehaviour {
     private YbSerialLibrary.FingeprintManager fp;
 
     void Start () {
-        fp = new YbSerialLibrary.FingeprintManager();
+        fp = FindObjectOfType<YbSerialLibrary.FingeprintManager>();
     }
 
     public void gotShoted () {
-        // fp is created in Start, so a shot arriving before Start runs would hit a null reference.
+        // fp is looked up in Start, so a shot arriving before Start runs would hit a null reference.
         fp.Identify();
     }
     public void gotPointed (GameObject target) {
