@@ -66,14 +66,15 @@ public static class Program
     public static string Run(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        string command = words.FirstOrDefault();
         float[] numbers = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float n) ? n : float.NaN).ToArray();
         bool valid = numbers.All(float.IsFinite);
         int frames = 1;
         if (line.StartsWith('0') || line.StartsWith('1'))
             SerialSingleton.getInstance().receive(line);
-        else if (words.FirstOrDefault() == "gyro" && numbers.Length == 3 && valid)
+        else if (command == "gyro" && numbers.Length == 3 && valid)
             Input.gyro.deviceRate = new Vector3(numbers[0], numbers[1], numbers[2]);
-        else if (words.FirstOrDefault() == "wait" && numbers.Length == 1 && valid)
+        else if (command == "wait" && numbers.Length == 1 && valid)
             frames = (int)MathF.Round(numbers[0] / frame);
         else if (line == "3d")
             Switcher2d3d.SwitchTo3DMode();
