@@ -48,6 +48,22 @@ public class SceneTests
         Assert.Equal(new[] { "gesture A LONGER MESSAGE FIRST", "fingerprint abc" }, got);
     }
 
+    class Heard : GestureListener { public int gestures; public override void OnDoubleTap() => gestures++; }
+    class Replied : FingeprintManager { public int replies; public override void SendMessageToUser(string message) => replies++; }
+
+    [Fact]
+    public void Destroyed_ListenersHearTheBoardNoMore()
+    {
+        GameObject unloaded = new GameObject("unloaded");
+        Heard heard = unloaded.AddComponent<Heard>();
+        Replied replied = unloaded.AddComponent<Replied>();
+        Program.Run("wait 0.1");
+        UnityEngine.Object.Destroy(unloaded);
+        Program.Run("1DOUBLE TAP");
+        Program.Run("0Enrollment Complete");
+        Assert.Equal((0, 0), (heard.gestures, replied.replies));
+    }
+
     [Fact]
     public void Commands_AreSentToTheBoard()
     {

@@ -8,8 +8,8 @@ using System.Text.RegularExpressions;
 namespace YbSerialLibrary
 {
     /// <summary>
-    /// Subscribes in Start, so replies that arrive before Start runs are not parsed. There is no
-    /// matching unsubscribe.
+    /// Subscribes in Start, so replies that arrive before Start runs are not parsed, and
+    /// unsubscribes in OnDestroy.
     /// </summary>
     public class FingeprintManager : MonoBehaviour
     {
@@ -17,6 +17,11 @@ namespace YbSerialLibrary
         {
             SerialManager.AndroidUnityCallback.OnFingerprintMessageReceived += ParseMessage;
 
+        }
+
+        public virtual void OnDestroy()
+        {
+            SerialManager.AndroidUnityCallback.OnFingerprintMessageReceived -= ParseMessage;
         }
 
         private void ParseMessage(string message)

@@ -11,10 +11,14 @@ namespace YbSerialLibrary
     {
         void Start()
         {
-            // Subscribes in Start and never unsubscribes, so a destroyed listener stays attached
-            // to the static event.
+            // The event is static, so OnDestroy must unsubscribe, or a destroyed listener stays attached.
             SerialManager.AndroidUnityCallback.OnGestureRecognized += DetectGesture;
 
+        }
+
+        void OnDestroy()
+        {
+            SerialManager.AndroidUnityCallback.OnGestureRecognized -= DetectGesture;
         }
         
         private void DetectGesture(string message)
